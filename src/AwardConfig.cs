@@ -1,0 +1,59 @@
+using System;
+using System.Collections;
+using System.Xml;
+
+public class AwardConfig
+{
+    public Hashtable AwardConfig_list;
+    private static AwardConfig instance = new AwardConfig();
+    public static AwardConfig Instance
+    {
+        get
+        {
+            return instance;
+        }
+    }
+
+    public bool Load()
+    {
+        String xml = Utils.LoadConfig("Config/" + GameConfig.Instance.lang + "/award.xml");
+        XmlDocument xmlDoc = new XmlDocument();
+        xmlDoc.LoadXml(xml);
+        XmlNode root = xmlDoc.ChildNodes.Item(1);
+        AwardConfig_list = new Hashtable();
+        for (int i = 0; i < root.ChildNodes.Count; i++)
+        {
+            XmlNode wave = root.ChildNodes.Item(i);
+            Award conf = new Award();
+            conf.id = Int32.Parse(wave.Attributes["Id"].Value);
+            conf.money = Int32.Parse(wave.Attributes["money"].Value);
+            // ItemId and num are comma lists paired by index, so both need the same length and
+            // order.
+            conf.ItemId = wave.Attributes["ItemId"].Value.ToString().Split(',');
+            conf.num = wave.Attributes["num"].Value.ToString().Split(',');
+            AwardConfig_list.Add(conf.id, conf);
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// s holds item ids and s2 holds the counts at the same index. Ids outside the four handled
+    /// items are ignored, and a repeated id keeps its last count.
+    /// </summary>
+    public userBagStage GetAwardNum(string[] s,string[] s2)
+    {
+        userBagStage userBag=new userBagStage();
+        for (int i = 0; i < s.Length; i++)
+        {
+            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.文件)
+                userBag.File = Int32.Parse(s2[i]);
+            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.药水)
+                userBag.Medicine = Int32.Parse(s2[i]);
+            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.护盾)
+                userBag.Shield = Int32.Parse(s2[i]);
+            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.加速)
+                userBag.Accelerate = Int32.Parse(s2[i]);
+        }
+        return userBag;
+    }
+}
