@@ -2,6 +2,17 @@ using System;
 using System.Collections;
 using System.Xml;
 
+/// <summary>
+/// One row of award.xml: a barrier's award, keyed by id ((chapter-1)*10+barrier).
+/// </summary>
+public class Award
+{
+    public int id;
+    public int money;
+    public string[] ItemId;
+    public string[] num;
+}
+
 public class AwardConfig
 {
     public Hashtable AwardConfig_list;

@@ -18,7 +18,7 @@ public class GameAdvertMsg : MonoBehaviour
         int resd = UnityEngine.Random.Range(0, 100);
         int k = 0;
         string[] str = UserMsg.userbag.Baginfo.Split(',');
-        if (level + 2 == int.Parse(str.Max()))
+        if (level + 2 == str.Max(x => int.Parse(x)))
         {
             for (int i = 0; i < str.Length; i++)
             {

@@ -2,6 +2,23 @@ using System;
 using System.Collections;
 using System.Xml;
 
+public class PropLevel
+{
+    public int level;
+    public int cost;
+    public float ratio;
+}
+
+public class GoldProp
+{
+    public int prop_id;
+    public int max_level;
+    public float max_ratio;
+    public string name;
+    public string unit;
+    public Hashtable prop_levels;
+}
+
 /// <summary>
 /// GoldProps.xml: each prop element holds Level children, and those levels are keyed by their Level
 /// number in prop_levels.

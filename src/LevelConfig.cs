@@ -2,6 +2,34 @@ using System;
 using System.Xml;
 using System.Collections;
 
+public class NpcInfo
+{
+    public int npc_id;
+    public float blood;
+    public float damage;
+    public int num;
+    public int boss;
+}
+
+public class SubLevelInfo
+{
+    public int sub_level_id;
+    public string sub_level_name;
+    public int npc_num;
+    public int wave_num;
+    public float wave_interval;
+    public Hashtable npcs;
+}
+
+public class LevelInfo
+{
+    public int level_id;
+    public string level_name;
+    public int sub_level_num;
+    public float wave_interval;
+    public Hashtable sub_levels;
+}
+
 /// <summary>
 /// Levels.xml tree: level, then sub-levels, then npcs, each keyed by its own id attribute.
 /// </summary>

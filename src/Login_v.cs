@@ -44,7 +44,7 @@ public class Login_v : MonoBehaviour {
         });
         Button regist = transform.Find("regist").GetComponent<Button>();
         regist.onClick.AddListener(() => {
-            loginchenel();
+            this.regist();
         });
         if(!PlayerPrefs.GetString("uuid").Equals("")) {
             uid_input.text = PlayerPrefs.GetString("uid");
@@ -57,7 +57,7 @@ public class Login_v : MonoBehaviour {
         uid_input.text = PlayerPrefs.GetString("uid");
         pwd_input.text = PlayerPrefs.GetString("pwd");
     }
-    private void login(string uid,string pwd) {
+    public void login(string uid,string pwd) {
         HttpTool.Instance.Get(NetTool.Instance.isrename, callback = delegate (LitJson.JsonData js) {
             if (int.Parse(js["configValue"] + "") == 1) {
                 isrename = true;

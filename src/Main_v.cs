@@ -242,6 +242,7 @@ public class Main_v : MonoBehaviour
 
     private void openaddmoney()
     {
+        UIManager.UIManagerScript.ShowMoneyGoldShop("Main_v", UIManager.gameState, 0);
     }
 
     public void initialize()

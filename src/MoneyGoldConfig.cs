@@ -2,6 +2,19 @@ using System;
 using System.Xml;
 using System.Collections;
 
+public class MoneyGold
+{
+    public int id;
+    public string name;
+    public int gold;
+    public double money;
+    public string money_unit;
+    public string gold_unit;
+    public double usd;
+    public string product_id;
+    public string desc;
+}
+
 /// <summary>
 /// MoneyGolds.xml purchase packs keyed by Id.
 /// </summary>

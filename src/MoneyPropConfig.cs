@@ -2,6 +2,18 @@ using System;
 using System.Xml;
 using System.Collections;
 
+public class MoneyProp
+{
+    public int item_id;
+    public int prop_id;
+    public string name;
+    public string desc;
+    public int num;
+    public float ratio;
+    public int cost;
+    public string unit;
+}
+
 /// <summary>
 /// MoneyProps.xml keyed by ItemId; several items may share one PropId.
 /// </summary>

@@ -1,5 +1,5 @@
 using System.Collections;
-using UIManager;
+using static UIManager;
 using UnityEngine;
 
 public class NewLoading : MonoBehaviour

@@ -1,6 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
-using UIManager;
+using static UIManager;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -21,7 +21,10 @@ public class Pause : MonoBehaviour
         });
         back.onClick.AddListener(() =>
         {
-      });
+            Time.timeScale = 1f;
+            gameState = GameState.run;
+            NGUITools.Destroy(gameObject);
+        });
 
     }
 

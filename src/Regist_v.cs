@@ -1,6 +1,6 @@
 using LitJson;
 using System;
-using UIManager;
+using static UIManager;
 using UnityEngine;
 using UnityEngine.UI;
 

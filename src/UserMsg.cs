@@ -65,7 +65,7 @@ public class UserMsg
 
         HttpTool.Instance.Post(NetTool.Instance.getkanpack, Headdata.ToJson(), callback = (JsonData js) =>
          {
-             UserMsg.userbag.Baginfo = string.Concat(js["data"]["baginfo"]);
+             UserMsg.userbag.Baginfo = string.Concat(js["data"]);
 
 
          });

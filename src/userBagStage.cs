@@ -1,4 +1,15 @@
 public class userBagStage {
+    /// <summary>
+    /// 道具编号：1火力 2药水 3护盾 4加速
+    /// </summary>
+    public enum ItemID
+    {
+        文件 = 1,
+        药水,
+        护盾,
+        加速
+    }
+
     private int file;
 
     public int File

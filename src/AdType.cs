@@ -1,0 +1,10 @@
+/// <summary>
+/// 看视频的用途
+/// </summary>
+public enum AdType
+{
+    freebuy,
+    getdouble,
+    buyturret,
+    buyitem
+}

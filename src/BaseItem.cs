@@ -1,0 +1,4 @@
+public class BaseItem
+{
+    public string Description;
+}

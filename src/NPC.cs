@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class NPC : MonoBehaviour
+{
+    public int damage;
+    public Guanka guanka;
+}

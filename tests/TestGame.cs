@@ -1,0 +1,65 @@
+// The tests' one helper: the server stand-in on a loopback port, a fresh scene 0 with its own save folder, and the host's commands.
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public static class TestGame
+{
+    public static readonly GameServer Server = new GameServer();
+    static int users;
+
+    static TestGame()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Server.Start(port);
+        Environment.SetEnvironmentVariable("GAME_SERVER", Server.Url);
+    }
+
+    /// <summary>A first start: an empty save folder, the login screen shown.</summary>
+    public static void Start()
+    {
+        Engine.Clear();
+        Server.rename = false;
+        Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        UserData.Instance = new UserData();
+        Host.StartScene();
+    }
+
+    /// <summary>A new player registered and signed in through the login screen: the main screen shows.</summary>
+    public static string Login()
+    {
+        Start();
+        string name = "tester" + (++users) + Guid.NewGuid().ToString("N").Substring(0, 6);
+        Do("click Login_v/regist", "type Regist_v/uid/InputField " + name, "type Regist_v/pwd/InputField secret",
+           "toggle Regist_v/Toggle", "click Regist_v/Button", "click Mask_v/back", "toggle Login_v/Toggle", "click Login_v/loginbt");
+        Assert.NotNull(Find("Main_v/pack_m/UCell11"));
+        return name;
+    }
+
+    public static void Do(params string[] commands)
+    {
+        foreach (var command in commands) Host.Execute(command);
+    }
+
+    public static GameObject Find(string path) { return Host.Find(path); }
+    public static bool Has(string path) { try { return Find(path).activeSelf; } catch (ArgumentException) { return false; } }
+    public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
+    public static string Sprite(string path) { return Find(path).GetComponent<Image>().sprite.name; }
+
+    /// <summary>The newest message box's text, which is then closed.</summary>
+    public static string Message()
+    {
+        string text = Text("Mask_v/cont");
+        Do("click Mask_v/back");
+        return text;
+    }
+}
