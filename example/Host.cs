@@ -65,7 +65,10 @@ public static class Host
         }
     }
 
-    /// <summary>A path from the canvas; a segment may leave out "(Clone)"; the newest match wins.</summary>
+    /// <summary>
+    /// A path from the canvas; a segment may leave out "(Clone)"; the newest match wins. The screen must be live; below it,
+    /// a child that the script has not looked up yet is made, as the prefab would have held it.
+    /// </summary>
     public static GameObject Find(string path)
     {
         Transform t = canvas.transform;
@@ -73,7 +76,8 @@ public static class Host
         {
             Transform next = null;
             foreach (Transform child in t) if (child.gameObject && (child.name == segment || child.name == segment + "(Clone)")) next = child;
-            t = next ?? throw new ArgumentException("no object " + path);
+            if (next == null && t == canvas.transform) throw new ArgumentException("no screen " + segment);
+            t = next ?? t.Find(segment);
         }
         return t.gameObject;
     }

@@ -92,6 +92,8 @@ public class Login_v : MonoBehaviour {
             PlayerPrefs.SetString("pwd", pwd);
             PlayerPrefs.SetString("userid", jscallback["data"]["id"] + "");
             PlayerPrefs.SetString("uuid", jscallback["data"]["palyId"] + "");
+            UserMsg.Instance.Init();
+            UserMsg.Instance.bagInit();
             NGUITools.Destroy(gameObject);
             UIManager.UIManagerScript.ShowGameMenu();
             Instantiate(lastLoginTime);

@@ -27,11 +27,28 @@ public static class TestGame
     /// <summary>A first start: an empty save folder, the login screen shown.</summary>
     public static void Start()
     {
-        Engine.Clear();
         Server.rename = false;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        Restart();
+    }
+
+    /// <summary>The program started again on the same save folder.</summary>
+    public static void Restart()
+    {
+        Engine.Clear();
         UserData.Instance = new UserData();
         Host.StartScene();
+    }
+
+    /// <summary>What the commands print.</summary>
+    public static string Output(params string[] commands) { return Output(() => Do(commands)); }
+    public static string Output(Action action)
+    {
+        var output = new StringWriter();
+        var console = Console.Out;
+        Console.SetOut(output);
+        try { action(); } finally { Console.SetOut(console); }
+        return output.ToString();
     }
 
     /// <summary>A new player registered and signed in through the login screen: the main screen shows.</summary>
@@ -51,7 +68,8 @@ public static class TestGame
     }
 
     public static GameObject Find(string path) { return Host.Find(path); }
-    public static bool Has(string path) { try { return Find(path).activeSelf; } catch (ArgumentException) { return false; } }
+    /// <summary>Whether a screen is live.</summary>
+    public static bool Has(string screen) { try { return Find(screen) != null; } catch (ArgumentException) { return false; } }
     public static string Text(string path) { return Find(path).GetComponent<Text>().text; }
     public static string Sprite(string path) { return Find(path).GetComponent<Image>().sprite.name; }
 
