@@ -477,7 +477,7 @@ public class Main_v : MonoBehaviour
     {
         weapomicom.sprite = Resources.Load("zhanjian/d" + i, typeof(Sprite)) as
             Sprite;
-        UserMsg.users.Zhanjian_name = i.ToString();
+        RefreshWarShipInfo(i);
         JsonData json = new JsonData();
         json["id"] = PlayerPrefs.GetString("uuid");
         json["titleName"] = UserMsg.users.Zhanjian_name;

@@ -62,6 +62,22 @@ public static class TestGame
         return name;
     }
 
+    /// <summary>Sets the signed-in player's data on the server, as the game posts it.</summary>
+    public static void Post(string route, string json)
+    {
+        LitJson.JsonData body = LitJson.JsonMapper.ToObject(json);
+        body["id"] = body["playId"] = PlayerPrefs.GetString("uuid");
+        HttpTool.Instance.Post(Server.Url + route, body.ToJson(), null);
+        Engine.Run(0);
+    }
+
+    /// <summary>The main screen drawn again from the server's data.</summary>
+    public static void Reload()
+    {
+        Main_v.Instance.initialize();
+        Engine.Run(0);
+    }
+
     public static void Do(params string[] commands)
     {
         foreach (var command in commands) Host.Execute(command);
