@@ -66,7 +66,8 @@ public static class Host
     }
 
     /// <summary>
-    /// A path from the canvas; a segment may leave out "(Clone)"; the newest match wins. The screen must be live; below it,
+    /// A path from the canvas (or from a root object, such as SdkCallBack); a segment may leave out "(Clone)"; the newest
+    /// match wins. The screen must be live; below it,
     /// a child that the script has not looked up yet is made, as the prefab would have held it.
     /// </summary>
     public static GameObject Find(string path)
@@ -76,6 +77,7 @@ public static class Host
         {
             Transform next = null;
             foreach (Transform child in t) if (child.gameObject && (child.name == segment || child.name == segment + "(Clone)")) next = child;
+            if (next == null && t == canvas.transform) next = Engine.Roots.LastOrDefault(root => root.name == segment)?.transform;
             if (next == null && t == canvas.transform) throw new ArgumentException("no screen " + segment);
             t = next ?? t.Find(segment);
         }

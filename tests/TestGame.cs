@@ -37,6 +37,8 @@ public static class TestGame
     {
         Engine.Clear();
         UserData.Instance = new UserData();
+        UIManager.gameState = UIManager.GameState.Pause;
+        UIManager.firePowerProp = UIManager.shieldProp = UIManager.speedProp = 0;
         Host.StartScene();
     }
 
