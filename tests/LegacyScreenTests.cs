@@ -1,0 +1,71 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+using static TestGame;
+
+public class LegacyScreenTests
+{
+    [Fact]
+    public void GameMenuOpensEachScreenAndExitSavesAndQuits()
+    {
+        Login();
+        Do("open GameMenu", "send GameMenu/StartGame ButtonMessage");
+        Assert.True(Has("NewGameLevels"));
+        Do("open GameMenu", "send GameMenu/SetAnOption ButtonMessage");
+        Assert.True(Has("Setting_v"));
+        Do("open GameMenu", "send GameMenu/About ButtonMessage");
+        Assert.True(Has("GameInfo"));
+        Do("open GameMenu", "send GameMenu/Help ButtonMessage", "key Escape");
+        Assert.False(Has("GameHelp"));
+        Assert.False(Has("GameMenu"));
+        File.Delete(Path.Combine(Application.persistentDataPath, "UserData.xml"));
+        Do("open GameMenu", "send GameMenu/ExitGame ButtonMessage");
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "UserData.xml")));
+        Assert.True(Engine.quitRequested);
+    }
+
+    [Fact]
+    public void GameSettingChangesVolumesAndSavesOnClose()
+    {
+        Login();
+        UserData.Instance.user_setting.music_volume = 0.7f;
+        Do("open GameSetting");
+        Assert.Equal(0.7f, Find("GameSetting/slider1").GetComponent<UISlider>().sliderValue);
+        Do("send GameSetting SoundChange 0.4", "send GameSetting/Close ButtonMessage");
+        Assert.False(Has("GameSetting"));
+        Assert.Contains("<sound_volume>0.4</sound_volume>", File.ReadAllText(Path.Combine(Application.persistentDataPath, "UserData.xml")));
+    }
+
+    [Fact]
+    public void GoldShopUpgradesUpToTheMaxLevelAndOffersGoldWhenShort()
+    {
+        Login();
+        Do("open GoldShop", "send GoldShop/Button1 ButtonMessage");
+        Assert.Equal(1600, UserData.Instance.player_gold_num);
+        Assert.Equal("1/5", Find("GoldShop/level_labels0").GetComponent<UILabel>().text);
+        Assert.Equal(1.1f, UserData.Instance.player_attribute.attributes[0].ratio);
+        UserData.Instance.player_attribute.setAttributeByPropId(11, 5, 1.5f);
+        Do("send GoldShop/Button1 ButtonMessage");
+        Assert.Equal(1600, UserData.Instance.player_gold_num);
+        Assert.False(Has("Rechange_V"));
+        UserData.Instance.player_gold_num = 100;
+        Do("send GoldShop/Button2 ButtonMessage");
+        Assert.Equal(0, UserData.Instance.player_attribute.getAttributeLevelByPropId(12));
+        Assert.True(Has("Rechange_V"));
+    }
+
+    [Fact]
+    public void GameLevelOpensOnlyUnlockedSubLevels()
+    {
+        Login();
+        Do("open GameLevel");
+        Assert.Equal("level_unlocked", Find("GameLevel/levels1/Flag").GetComponent<UISprite>().spriteName);
+        Assert.Equal("sublevel_locked", Find("GameLevel/levels1/SubLevel_2/Background").GetComponent<UISprite>().spriteName);
+        Do("send GameLevel/levels1/SubLevel_2 ButtonMessage");
+        Assert.True(Has("GameLevel"));
+        Do("send GameLevel/levels1/SubLevel_1 ButtonMessage");
+        Assert.False(Has("GameLevel"));
+        Assert.True(Has("GameScene"));
+        Assert.Equal(6, GameLevel.current_sub_level_info.npc_num);
+    }
+}
