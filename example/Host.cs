@@ -52,7 +52,7 @@ public static class Host
         switch (command)
         {
             case "show": Show(canvas.transform, ""); break;
-            case "click": Click(Find(path)); break;
+            case "click":
             case "toggle": Click(Find(path)); break;
             case "type": Find(path).GetComponent<InputField>().text = rest ?? ""; break;
             case "slide": Find(path).GetComponent<Slider>().value = float.Parse(rest); break;

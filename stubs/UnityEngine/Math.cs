@@ -126,13 +126,12 @@ namespace UnityEngine
         public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
         public static int Min(int a, int b) { return a < b ? a : b; }
         public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
-        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp(t, 0, 1); }
     }
 
     public static class Random
     {
         static System.Random random = new System.Random();
-        /// <summary>The stand-in's own: a fixed seed makes the rolls repeatable.</summary>
+        /// <summary>A fixed seed makes the rolls repeatable.</summary>
         public static void InitState(int seed) { random = new System.Random(seed); }
         /// <summary>Max excluded.</summary>
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
