@@ -38,6 +38,15 @@ public class BattleScriptTests
         Assert.All(bullets, b => Assert.Equal(7, b.damage));
         Assert.Equal("m1", bullets[0].GetComponent<UISprite>().spriteName);
         Assert.True(turret.transform.localEulerAngles.y > 30);
+
+        PlayerManager.playerTransform = new GameObject("Player").transform;
+        PlayerManager.playerTransform.position = new Vector3(10, 0, 0);
+        var aimed = new GameObject("Aimed");
+        aimed.AddComponent<NPC>().guanka = npc.guanka;
+        aimed.AddComponent<BulletFlower>().parameter = new[] { new Parameter { gunCarriage = aimed.transform, bulletPos = new[] { aimed.transform, turret.transform, aimed.transform }, fireTime = 0.1f, intervalTime = 5 } };
+        Engine.Run(3);
+        Assert.Equal(5, Engine.Roots.Count(go => go.name == "24(Clone)" && go.activeSelf));
+        Assert.Equal(90, aimed.transform.eulerAngles.y, 0);
     }
 
     [Fact]

@@ -15,9 +15,22 @@ public class LegacyScreenTests
         Assert.True(Has("Setting_v"));
         Do("open GameMenu", "send GameMenu/About ButtonMessage");
         Assert.True(Has("GameInfo"));
-        Do("open GameMenu", "send GameMenu/Help ButtonMessage", "key Escape");
-        Assert.False(Has("GameHelp"));
+        Do("open GameMenu", "send GameMenu/Help ButtonMessage");
         Assert.False(Has("GameMenu"));
+        Assert.True(Has("GameHelp"));
+        Object.Destroy(Find("Main_v"));
+        Do("key Escape");
+        Assert.False(Has("GameHelp"));
+        Assert.True(Has("Main_v"));
+        Object.Destroy(Find("Main_v"));
+        Do("open GameHelp", "send GameHelp/Close ButtonMessage");
+        Assert.False(Has("GameHelp"));
+        Assert.True(Has("Main_v"));
+        File.Delete(Path.Combine(Application.persistentDataPath, "UserData.xml"));
+        Do("open GameMenu", "key Escape");
+        Assert.True(Engine.quitRequested);
+        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "UserData.xml")));
+        Engine.quitRequested = false;
         File.Delete(Path.Combine(Application.persistentDataPath, "UserData.xml"));
         Do("open GameMenu", "send GameMenu/ExitGame ButtonMessage");
         Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "UserData.xml")));
@@ -55,6 +68,20 @@ public class LegacyScreenTests
     }
 
     [Fact]
+    public void GoldShopOpenedDuringARunPausesItUntilClosed()
+    {
+        Login();
+        UIManager.gameState = UIManager.GameState.run;
+        Do("open GoldShop");
+        Assert.Equal(UIManager.GameState.Shop, UIManager.gameState);
+        Assert.Equal(0, Time.timeScale);
+        Do("send GoldShop/Close ButtonMessage");
+        Assert.False(Has("GoldShop"));
+        Assert.Equal(UIManager.GameState.run, UIManager.gameState);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
     public void GameLevelOpensOnlyUnlockedSubLevels()
     {
         Login();
@@ -67,5 +94,20 @@ public class LegacyScreenTests
         Assert.False(Has("GameLevel"));
         Assert.True(Has("GameScene"));
         Assert.Equal(6, GameLevel.current_sub_level_info.npc_num);
+    }
+
+    [Fact]
+    public void GameLevelOpensBothShopsAndClosesToTheMainScreen()
+    {
+        Login();
+        Object.Destroy(Find("Main_v"));
+        Do("open GameLevel", "send GameLevel/GoldShop ButtonMessage");
+        Assert.True(Find("Shop_V/bg/cont0").activeSelf);
+        Object.Destroy(Find("Shop_V"));
+        Do("send GameLevel/MoneyShop ButtonMessage");
+        Assert.True(Find("Shop_V/bg/cont1").activeSelf);
+        Do("send GameLevel/Close ButtonMessage");
+        Assert.False(Has("GameLevel"));
+        Assert.True(Has("Main_v"));
     }
 }
