@@ -133,6 +133,13 @@ public static class Host
             if (slider != null) line.Append(" =" + slider.value);
             var image = child.GetComponents<Image>().FirstOrDefault();
             if (image != null && image.sprite != null) line.Append(" <" + image.sprite.name + ">");
+            var label = child.GetComponents<UILabel>().FirstOrDefault();
+            if (label != null) line.Append(" \"" + label.text.Replace("\n", " ") + "\"");
+            var uiSlider = child.GetComponents<UISlider>().FirstOrDefault();
+            if (uiSlider != null) line.Append(" =" + uiSlider.sliderValue);
+            var sprite = child.GetComponents<UISprite>().FirstOrDefault();
+            if (sprite != null && sprite.spriteName != null) line.Append(" <" + sprite.spriteName + ">");
+            if (sprite != null && sprite.fillAmount < 1) line.Append(" " + sprite.fillAmount * 100 + "%");
             Console.WriteLine(line);
             Show(child, indent + "  ");
         }
