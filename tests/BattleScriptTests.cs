@@ -96,6 +96,14 @@ public class BattleScriptTests
         go.SetActive(true);
         Assert.Equal(new Vector3(2, 3, 1), go.transform.localScale);
         Assert.Equal(new Vector3(2, 3, 0), size.thisCollider.size);
+        try
+        {
+            UIManager.currentLang = "English";
+            size.Change();
+            Assert.Equal(new Vector3(4, 5, 1), go.transform.localScale);
+            Assert.Equal(new Vector3(4, 5, 0), size.thisCollider.size);
+        }
+        finally { UIManager.currentLang = "Chinese"; }
     }
 
     [Fact]
