@@ -505,7 +505,7 @@ public class Main_v : MonoBehaviour
     /// </summary>
     /// <param name="moneys"></param>
     /// <returns></returns>
-    public string moneyToString(string moneys)
+    public static string moneyToString(string moneys)
     {
         if (moneys.Length >= 13)
             return Math.Truncate(float.Parse(moneys) / 1000000000000 * 10) / 10 + "t";

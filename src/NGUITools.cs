@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -60,19 +59,10 @@ public static partial class NGUITools
     }
 
     /// <summary>
-    /// 数值标签转换
+    /// 数值标签转换，同主界面
     /// </summary>
     public static string moneyToString(string moneys)
     {
-        if (moneys.Length >= 13)
-            return Math.Truncate(float.Parse(moneys) / 1000000000000 * 10) / 10 + "t";
-        if (moneys.Length >= 10)
-            return Math.Truncate(float.Parse(moneys) / 1000000000 * 10) / 10 + "b";
-        if (moneys.Length >= 7)
-            return Math.Truncate(float.Parse(moneys) / 1000000 * 10) / 10 + "m";
-        if (moneys.Length >= 4)
-            return Math.Truncate(float.Parse(moneys) / 1000 * 10) / 10 + "k";
-
-        return moneys;
+        return Main_v.moneyToString(moneys);
     }
 }
