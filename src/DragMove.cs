@@ -112,6 +112,7 @@ public class DragMove : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDrag
         HttpTool.Instance.Post(NetTool.Instance.dokanpack, json.ToJson(), callback = (JsonData res) =>
         {
             Main_v.Instance.dorekanpack(res["data"].ToString().Split(','));
+            Main_v.Instance.RefreshZao();
         });
     }
 }

@@ -18,7 +18,7 @@ public class GmaeOver_V : MonoBehaviour {
         showaward();
         ok.onClick.AddListener(() => {
             getAward();
-            GameScene.Instance.close();
+            UIManager.UIManagerScript.CloseGameScene();
             NGUITools.Destroy(gameObject);
             
         });

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class UIManager : MonoBehaviour
 {
-    public enum GameState { run, Pause, Shop }
+    public enum GameState { Pause, run, Shop }
 
     public static UIManager UIManagerScript;
     public static GameState gameState = GameState.Pause;
@@ -80,12 +80,20 @@ public class UIManager : MonoBehaviour
 
     public void ShowGoldShop(float z)
     {
+        if (Shop_V.Instance != null)
+        {
+            Shop_V.Instance.Close();
+        }
         Shop_V.init = true;
         Show("Shop_V", z);
     }
 
     public void ShowMoneyShop(float z)
     {
+        if (Shop_V.Instance != null)
+        {
+            Shop_V.Instance.Close();
+        }
         Shop_V.init = false;
         Show("Shop_V", z);
     }

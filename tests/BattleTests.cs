@@ -100,7 +100,7 @@ public class BattleTests
     public void AwardIsCollectedAndProgressMovesOn()
     {
         Battle();
-        Do("open GmaeOver_V");
+        Do("wait 5", "send GameScene/item/i0 OnBtnClicked", "open GmaeOver_V");
         Assert.Equal(new[] { "1", "1", "1", "1", "110" }, Find("GmaeOver_V/parent").transform.Cast<Transform>().Select(row => row.Find("num").GetComponent<UnityEngine.UI.Text>().text));
         Do("click GmaeOver_V/Button");
         Assert.False(Has("GmaeOver_V"));
@@ -112,7 +112,11 @@ public class BattleTests
         Main_v.Instance.getStageBag();
         Engine.Run(0);
         Assert.Equal("310", UserMsg.users.Money);
-        Assert.Equal(new[] { 2, 3, 3, 2 }, new[] { UserMsg.userStage.File, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
+        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.File, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
+        Do("click Main_v/go", "click NewGameLevels/lu/item1");
+        Assert.NotEqual(UIManager.GameState.run, UIManager.gameState);
+        Do("send GameScene/item/i0 OnBtnClicked");
+        Assert.Equal(0, Counts()[0]);
     }
 
     [Fact]

@@ -71,6 +71,8 @@ public class LegacyScreenTests
     public void GoldShopOpenedDuringARunPausesItUntilClosed()
     {
         Login();
+        Do("open GoldShop", "send GoldShop/Close ButtonMessage");
+        Assert.NotEqual(UIManager.GameState.run, UIManager.gameState);
         UIManager.gameState = UIManager.GameState.run;
         Do("open GoldShop");
         Assert.Equal(UIManager.GameState.Shop, UIManager.gameState);
