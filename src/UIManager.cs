@@ -80,21 +80,24 @@ public class UIManager : MonoBehaviour
 
     public void ShowGoldShop(float z)
     {
-        if (Shop_V.Instance != null)
-        {
-            Shop_V.Instance.Close();
-        }
-        Shop_V.init = true;
-        Show("Shop_V", z);
+        ShowShop(true, z);
     }
 
     public void ShowMoneyShop(float z)
+    {
+        ShowShop(false, z);
+    }
+
+    /// <summary>
+    /// 商店只开一个：先关掉已开的
+    /// </summary>
+    private void ShowShop(bool init, float z)
     {
         if (Shop_V.Instance != null)
         {
             Shop_V.Instance.Close();
         }
-        Shop_V.init = false;
+        Shop_V.init = init;
         Show("Shop_V", z);
     }
 
