@@ -50,12 +50,12 @@ public class ArtShopConfig
 		}
 		return true;
 	}
-	public MoneyProp getArtShopConfig_listId(int prop_id)
+	public ArtShop getArtShopConfig_listId(int prop_id)
 	{
 		foreach(DictionaryEntry item in ArtShopConfig_list)
 		{
-			MoneyProp p = (MoneyProp)item.Value;
-			if (p.prop_id == prop_id) 
+			ArtShop p = (ArtShop)item.Value;
+			if (p.id == prop_id) 
 			{
 				return p;
 			}

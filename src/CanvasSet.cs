@@ -14,7 +14,6 @@ public class CanvasSet : MonoBehaviour {
         float screenW = Screen.width;
         float screenH = Screen.height;
         implicitW = Screen.width;
-        implicitH = Screen.height;
  
         //理想屏幕
         float rw = width / height;

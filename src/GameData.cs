@@ -107,9 +107,15 @@ public class GameData
         string path = Utils.getDataPath() + "/UserData.xml";
         FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
         StreamReader sr = new StreamReader(fs);
-        string strText = sr.ReadToEnd();
-        UserData.Instance = (UserData)DeserializeObject(strText);
-        sr.Close();
-        fs.Close();
+        try
+        {
+            string strText = sr.ReadToEnd();
+            UserData.Instance = (UserData)DeserializeObject(strText);
+        }
+        finally
+        {
+            sr.Close();
+            fs.Close();
+        }
     }
 }

@@ -11,7 +11,8 @@ public class GameMenu : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyUp(KeyCode.Escape))
         {
-            // Escape quits without the save steps that ExitGame runs first.
+            GameData.Instance.WriteUserData();
+            UIManager.SaveData();
             Application.Quit();
         }
     }	

@@ -61,10 +61,10 @@ public class GmaeOver_V : MonoBehaviour {
         userBagStage userAward = AwardConfig.Instance.GetAwardNum(award.ItemId, award.num);
         LitJson.JsonData js = new LitJson.JsonData();
         js["playId"] = PlayerPrefs.GetString("uuid");
-        js["fire"] = UserMsg.userStage.File + userAward.File;
-        js["medicine"] = UserMsg.userStage.Medicine + userAward.Medicine;
-        js["shield"] = UserMsg.userStage.Shield + userAward.Shield;
-        js["accelerate"] = UserMsg.userStage.Accelerate + userAward.Accelerate;
+        js["fire"] = UserMsg.userStage.File += userAward.File;
+        js["medicine"] = UserMsg.userStage.Medicine += userAward.Medicine;
+        js["shield"] = UserMsg.userStage.Shield += userAward.Shield;
+        js["accelerate"] = UserMsg.userStage.Accelerate += userAward.Accelerate;
         HttpTool.Instance.Post(NetTool.Instance.propupdate, js.ToJson(), callback = delegate (LitJson.JsonData result) {
 
         });

@@ -30,6 +30,8 @@ public class Guanka : IComparable
     /// </summary>
     public int CompareTo(object obj)
     {
+        if (Wave == ((Guanka)obj).Wave)
+            return 0;
         if (Wave <= ((Guanka)obj).Wave)
             return -1;
         else

@@ -33,7 +33,7 @@ public class Login_v : MonoBehaviour {
             UIManager.UIManagerScript.showgameMsg("客服QQ：123456789");
         });
         SdkTool.Instance.jo.Call("ad_load");
-        if(PlayerPrefs.GetString("uuid")==null) {
+        if(PlayerPrefs.GetString("uuid").Equals("")) {
             UIManager.UIManagerScript.showgameRegist();
         }
         uid_input = transform.Find("uid/InputField").GetComponent<InputField>();
@@ -56,6 +56,7 @@ public class Login_v : MonoBehaviour {
     public void Reinfo() {
         uid_input.text = PlayerPrefs.GetString("uid");
         pwd_input.text = PlayerPrefs.GetString("pwd");
+        PlayerPrefs.DeleteKey("pwd");
     }
     public void login(string uid,string pwd) {
         HttpTool.Instance.Get(NetTool.Instance.isrename, callback = delegate (LitJson.JsonData js) {
@@ -89,7 +90,7 @@ public class Login_v : MonoBehaviour {
         loginsuccess = true;
         if (int.Parse(jscallback["code"] + "") == 200) {//如果用户名密码正确
             PlayerPrefs.SetString("uid", uid);
-            PlayerPrefs.SetString("pwd", pwd);
+            PlayerPrefs.DeleteKey("pwd");
             PlayerPrefs.SetString("userid", jscallback["data"]["id"] + "");
             PlayerPrefs.SetString("uuid", jscallback["data"]["palyId"] + "");
             UserMsg.Instance.Init();

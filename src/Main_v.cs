@@ -630,6 +630,7 @@ public class Main_v : MonoBehaviour
                     int.Parse(UserMsg.userTurrent.FirstBuyTurretState[maxBuyPt - 1]) == 0 && isCanByPack())
                 {
                     SetVideoActive(true);
+                    video.GetComponent<Button>().onClick.RemoveAllListeners();
                     video.GetComponent<Button>().onClick.AddListener(() =>
                     {
                         int id = GetMaxBuyPt();

@@ -26,7 +26,7 @@ public class TankMovementMotor : MovementMotor
 		
 	}
 
-	void FixedUpdate()
+	void Update()
 	{
 		// Outside the run state, spin is cleared and input is skipped; isDown stays set.
 		if (UIManager.gameState != UIManager.GameState.run) {
@@ -35,7 +35,7 @@ public class TankMovementMotor : MovementMotor
 		}
 		if (Input.GetMouseButtonDown (0) || (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Began)) {
 			// A press that lands on UI ends here, so it never starts a drag.
-			if (EventSystem.current.IsPointerOverGameObject ()) {
+			if (EventSystem.current.IsPointerOverGameObject () || (Input.touchCount > 0 && EventSystem.current.IsPointerOverGameObject (Input.GetTouch (0).fingerId))) {
 				return;
 			}
 		}
@@ -55,14 +55,13 @@ public class TankMovementMotor : MovementMotor
 		}
 		RaycastHit hit;
 
-		if (isDown && Input.GetMouseButton(0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit)) {
+		if (isDown && Input.GetMouseButton(0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity, LayerMask.GetMask ("Scene"))) {
 			Vector3 dirP;
 			dirP = hit.point;
 			dirP.y=transform.position.y;
 
-			// Moves along anchor-to-pointer at 50 units per second; a Speed ratio of 1.5 gives 1.5
-			// units per 0.02 s step.
-			transform.position += ((dirP-downPos).normalized) * 50 * (UIManager.speedProp > 0 ? MoneyPropConfig.Instance.getMoneyPropByPropName ("Speed").ratio : 1) * Time.fixedDeltaTime;
+			// Moves along anchor-to-pointer at 50 units per second; a Speed ratio of 1.5 gives 75.
+			transform.position += ((dirP-downPos).normalized) * 50 * (UIManager.speedProp > 0 ? MoneyPropConfig.Instance.getMoneyPropByPropName ("Speed").ratio : 1) * Time.deltaTime;
 
 		}
 	}

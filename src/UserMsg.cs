@@ -36,12 +36,12 @@ public class UserMsg
         HttpTool.Instance.Post(NetTool.Instance.getuserinfo, Headdata.ToJson(), callback = (JsonData JsCallBack) =>
          {
              // string.Concat turns a missing or null field into an empty string and keeps numbers
-             // as text, whereas ToString on titleName throws if that field is absent.
+             // as text.
              UserMsg.users.Money = string.Concat(JsCallBack["data"]["money"]);
              UserMsg.users.Gold = string.Concat(JsCallBack["data"]["gold"]);
 
 
-             UserMsg.users.Zhanjian_name = JsCallBack["data"]["titleName"].ToString();
+             UserMsg.users.Zhanjian_name = string.Concat(JsCallBack["data"]["titleName"]);
 
              UserMsg.users.Bole = string.Concat(JsCallBack["data"]["bole"]);
              UserMsg.users.Armor = string.Concat(JsCallBack["data"]["armor"]);

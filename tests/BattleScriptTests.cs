@@ -80,6 +80,10 @@ public class BattleScriptTests
             Engine.Run(0);
             Assert.Equal(60 * 1624 / 1334f, camera.fieldOfView, 3);
             Assert.Equal(0, canvas.matchWidthOrHeight);
+            Screen.SetResolution(1536, 2048, true);
+            canvas.gameObject.AddComponent<CanvasSet>();
+            Engine.Run(0);
+            Assert.Equal(1, canvas.matchWidthOrHeight);
         }
         finally { Screen.SetResolution(750, 1334, true); }
     }
@@ -117,7 +121,7 @@ public class BattleScriptTests
         Engine.Run(1.2f);
         Assert.Equal(0, Time.timeScale);
         Assert.Equal(Vector3.zero, image.transform.position);
-        Assert.True(image.material.color.a > 0.9f);
+        Assert.Equal(0, image.material.color.a);
     }
 
     [Fact]

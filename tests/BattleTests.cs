@@ -105,6 +105,7 @@ public class BattleTests
         Do("click GmaeOver_V/Button");
         Assert.False(Has("GmaeOver_V"));
         Assert.False(Has("GameScene"));
+        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.File, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
         Assert.Equal("1", Text("NewGameLevels/chapter/num"));
         Assert.True(Find("NewGameLevels/lu/item1/s").activeSelf);
         Do("click NewGameLevels/back");

@@ -32,6 +32,7 @@ public class ConfigTests
         Assert.Equal(1, ArtShopConfig.Instance.getArtShopConfig_list_limit(4));
         Assert.Equal(2, ArtShopConfig.Instance.getArtShopConfig_list_limit(5));
         Assert.Equal(30, ArtShopConfig.Instance.getArtShopConfig_list_limit(40));
+        Assert.Same(ArtShopConfig.Instance.ArtShopConfig_list[5], ArtShopConfig.Instance.getArtShopConfig_listId(5));
     }
 
     [Fact]

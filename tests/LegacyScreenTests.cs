@@ -29,7 +29,7 @@ public class LegacyScreenTests
         File.Delete(Path.Combine(Application.persistentDataPath, "UserData.xml"));
         Do("open GameMenu", "key Escape");
         Assert.True(Engine.quitRequested);
-        Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "UserData.xml")));
+        Assert.True(File.Exists(Path.Combine(Application.persistentDataPath, "UserData.xml")));
         Engine.quitRequested = false;
         File.Delete(Path.Combine(Application.persistentDataPath, "UserData.xml"));
         Do("open GameMenu", "send GameMenu/ExitGame ButtonMessage");

@@ -53,12 +53,12 @@ public static class TestGame
         return output.ToString();
     }
 
-    /// <summary>A new player registered and signed in through the login screen: the main screen shows.</summary>
+    /// <summary>A new player registered on the panel that a first start shows and signed in through the login screen: the main screen shows.</summary>
     public static string Login()
     {
         Start();
         string name = "tester" + (++users) + Guid.NewGuid().ToString("N").Substring(0, 6);
-        Do("click Login_v/regist", "type Regist_v/uid/InputField " + name, "type Regist_v/pwd/InputField secret",
+        Do("type Regist_v/uid/InputField " + name, "type Regist_v/pwd/InputField secret",
            "toggle Regist_v/Toggle", "click Regist_v/Button", "click Mask_v/back", "toggle Login_v/Toggle", "click Login_v/loginbt");
         Assert.NotNull(Find("Main_v/pack_m/UCell11"));
         return name;

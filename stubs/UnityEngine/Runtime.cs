@@ -26,7 +26,7 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape, Return, Space, Backspace }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public struct Touch { public TouchPhase phase; }
+    public struct Touch { public TouchPhase phase; public int fingerId; }
 
     /// <summary>Keys are set by the host for one frame; there is no mouse or touch.</summary>
     public static class Input
@@ -195,6 +195,7 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
         public static void Save()
         {
             System.IO.File.WriteAllLines(File, Values.Select(p => Uri.EscapeDataString(p.Key) + "\t" + Uri.EscapeDataString(p.Value ?? "")));

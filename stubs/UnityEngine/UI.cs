@@ -55,6 +55,7 @@ namespace UnityEngine.EventSystems
         }
         /// <summary>No pointer is over the UI: the host sends its events directly.</summary>
         public bool IsPointerOverGameObject() { return false; }
+        public bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 
     public class EventTrigger : MonoBehaviour, IPointerClickHandler, IPointerEnterHandler, IPointerExitHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
