@@ -38,6 +38,9 @@ public class GmaeOver_V : MonoBehaviour {
     /// 根据奖励类型配置奖励
     /// </summary>
     public void showaward() {
+        foreach (Transform child in parent.transform) {
+            Destroy(child.gameObject);
+        }
 
         int id = getlevel(NewGameLevels.nowLevel, NewGameLevels.selectSublevel);
         Award award = (Award)AwardConfig.Instance.AwardConfig_list[id];

@@ -136,6 +136,7 @@ public class BattleTests
         Do("open GmaeOver_V", "click GmaeOver_V/double");
         Assert.False(Find("GmaeOver_V/double").activeSelf);
         Assert.Equal("220", Text("GmaeOver_V/parent/item(Clone)/num"));
+        Assert.Equal(5, Find("GmaeOver_V/parent").transform.childCount);
         Assert.Equal("2", Text("GmaeOver_V/parent/1/num"));
         Assert.Equal("310", UserMsg.users.Money);
         Assert.Equal(2, UserMsg.userStage.File);
