@@ -55,8 +55,7 @@ public class GameAdvertMsg : MonoBehaviour
                     cout++;
                 }
             }
-            string tur = string.Empty;
-            tur = string.Join(",", str);
+            string tur = string.Join(",", str);
             JsonData syspacks = new JsonData();
             syspacks["id"] = PlayerPrefs.GetString("uuid");
             syspacks["bagInfo"] = tur;
@@ -86,8 +85,7 @@ public class GameAdvertMsg : MonoBehaviour
                 }
             }
 
-            string tur = string.Empty;
-            tur = string.Join(",", str);
+            string tur = string.Join(",", str);
 
             JsonData syspacks = new JsonData();
             syspacks["id"] = PlayerPrefs.GetString("uuid");
@@ -244,8 +242,7 @@ public class GameAdvertMsg : MonoBehaviour
             UIManager.UIManagerScript.showgameMsg("背包已满");
             return;
         }
-        string tur = string.Empty;
-        tur = string.Join(",", str);
+        string tur = string.Join(",", str);
 
         JsonData syspack = new JsonData();
         syspack["id"] = PlayerPrefs.GetString("uuid");

@@ -9,7 +9,6 @@ using Slider = UnityEngine.UI.Slider;
 using Text = UnityEngine.UI.Text;
 
 /// <summary>
-/// OK
 /// type: scene
 /// Name: GameScene
 /// Usage: Game UI, include unit status, setting, shop, blood bar ...

@@ -1,6 +1,5 @@
 using UnityEngine;
 /// <summary>
-/// OK
 /// type: scene
 /// Name: GameSetting
 /// Usage: Setting (sound and music)

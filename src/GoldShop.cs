@@ -1,7 +1,6 @@
 using UnityEngine;
 
 /// <summary>
-/// OK
 /// type: scene
 /// Name: GoldShop
 /// Usage: Gold Shop

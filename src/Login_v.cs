@@ -1,5 +1,4 @@
 using System;
-using System.Security.Principal;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -50,8 +49,6 @@ public class Login_v : MonoBehaviour {
             uid_input.text = PlayerPrefs.GetString("uid");
             pwd_input.text = PlayerPrefs.GetString("pwd");
         }
-
-        zhanjian zhanjian = (zhanjian)ZhanJianCofig.Instance.zhanjian_configlist[1001];
     }
     public void Reinfo() {
         uid_input.text = PlayerPrefs.GetString("uid");

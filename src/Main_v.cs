@@ -198,8 +198,7 @@ public class Main_v : MonoBehaviour
             return;
         }
 
-        string s = string.Empty;
-        s = string.Join(",", str);
+        string s = string.Join(",", str);
         JsonData json = new JsonData();
         json["id"] = PlayerPrefs.GetString("uuid");
         json["bagInfo"] = s;
@@ -362,7 +361,6 @@ public class Main_v : MonoBehaviour
         HttpTool.Instance.Post(NetTool.Instance.getkanpack, json.ToJson(), callback = (JsonData js) =>
         {
             UserMsg.userbag.Baginfo = string.Concat(js["data"]);
-            string[] str = (js["data"]).ToString().Split(',');
             if (callBack != null)
             {
                 callBack();

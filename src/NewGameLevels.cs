@@ -119,15 +119,12 @@ public class NewGameLevels : MonoBehaviour
             return;
         }
         selectSublevel = int.Parse(obj.name.Substring("item".Length)) + 1;
-        string levelname = nowLevel.ToString();
-        Debug.Log(levelname + ":" + selectSublevel);
-        int namenum = int.Parse(levelname);
-        EnterSubLevel(namenum, selectSublevel);
+        Debug.Log(nowLevel + ":" + selectSublevel);
+        EnterSubLevel(nowLevel, selectSublevel);
     }
     private void ButtonMessage(GameObject obj)
     {
         print(obj.name);
-        string names = obj.name;
         Debug.Log(obj.name);
     }
     private void EnterSubLevel(int level_id, int sub_level_id)

@@ -69,8 +69,7 @@ public class byShopbutton : MonoBehaviour
         }
         //扣除金币
         UserMsg.users.Money = (int.Parse(UserMsg.users.Money) - config.need_money).ToString();
-        string tur = string.Empty;
-        tur = string.Join(",", str);
+        string tur = string.Join(",", str);
         Main_v.Instance.ReUsrerInfo();
         updataMoeny();
 
