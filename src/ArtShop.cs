@@ -65,7 +65,7 @@ public class ArtShopConfig
 	//玩家最大法力值对民间工艺品是否解锁及解锁最大数量
 	public int getArtShopConfig_list_limit(int max)//max不包下标
 	{
-		int reslut=0;
+		int result=0;
 		for(int i = 1; i <= ArtShopConfig_list.Count; i++)
 		{
 			ArtShop p = (ArtShop)ArtShopConfig_list[i];
@@ -73,9 +73,9 @@ public class ArtShopConfig
 			{
 			   break;		
 			}
-		    reslut=p.id;	
+		    result=p.id;	
 		}
-		return reslut;
+		return result;
 	}
 
 

@@ -48,22 +48,22 @@ public class AwardConfig
     }
 
     /// <summary>
-    /// s holds item ids and s2 holds the counts at the same index. Ids outside the four handled
-    /// items are ignored, and a repeated id keeps its last count.
+    /// itemIds holds item ids and nums holds the counts at the same index. Ids outside the four
+    /// handled items are ignored, and a repeated id keeps its last count.
     /// </summary>
-    public userBagStage GetAwardNum(string[] s,string[] s2)
+    public userBagStage GetAwardNum(string[] itemIds,string[] nums)
     {
         userBagStage userBag=new userBagStage();
-        for (int i = 0; i < s.Length; i++)
+        for (int i = 0; i < itemIds.Length; i++)
         {
-            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.文件)
-                userBag.File = Int32.Parse(s2[i]);
-            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.药水)
-                userBag.Medicine = Int32.Parse(s2[i]);
-            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.护盾)
-                userBag.Shield = Int32.Parse(s2[i]);
-            if (Int32.Parse(s[i]) == (int)userBagStage.ItemID.加速)
-                userBag.Accelerate = Int32.Parse(s2[i]);
+            if (Int32.Parse(itemIds[i]) == (int)userBagStage.ItemID.文件)
+                userBag.Fire = Int32.Parse(nums[i]);
+            if (Int32.Parse(itemIds[i]) == (int)userBagStage.ItemID.药水)
+                userBag.Medicine = Int32.Parse(nums[i]);
+            if (Int32.Parse(itemIds[i]) == (int)userBagStage.ItemID.护盾)
+                userBag.Shield = Int32.Parse(nums[i]);
+            if (Int32.Parse(itemIds[i]) == (int)userBagStage.ItemID.加速)
+                userBag.Accelerate = Int32.Parse(nums[i]);
         }
         return userBag;
     }

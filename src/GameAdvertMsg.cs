@@ -112,7 +112,7 @@ public class GameAdvertMsg : MonoBehaviour
         int level = getlevel(NewGameLevels.nowLevel, NewGameLevels.selectSublevel);
         Award award = (Award)AwardConfig.Instance.AwardConfig_list[level];
         userBagStage userStage = AwardConfig.Instance.GetAwardNum(award.ItemId, award.num);
-        UserMsg.userStage.File = UserMsg.userStage.File + userStage.File;
+        UserMsg.userStage.Fire = UserMsg.userStage.Fire + userStage.Fire;
         UserMsg.userStage.Medicine = UserMsg.userStage.Medicine + userStage.Medicine;
         UserMsg.userStage.Shield = UserMsg.userStage.Shield + userStage.Shield;
         UserMsg.userStage.Accelerate = UserMsg.userStage.Accelerate + userStage.Accelerate;
@@ -120,7 +120,7 @@ public class GameAdvertMsg : MonoBehaviour
         JsonData prop = new JsonData();
         prop["id"] = PlayerPrefs.GetString("uid");
         prop["playId"] = PlayerPrefs.GetString("uuid");
-        prop["fire"] = UserMsg.userStage.File;
+        prop["fire"] = UserMsg.userStage.Fire;
         prop["medicine"] = UserMsg.userStage.Medicine;
         prop["shield"] = UserMsg.userStage.Shield;
         prop["accelerate"] = UserMsg.userStage.Accelerate;
@@ -288,7 +288,7 @@ public class GameAdvertMsg : MonoBehaviour
     {
         if (id == 1)
         {
-            UserMsg.userStage.File += 1;
+            UserMsg.userStage.Fire += 1;
         }
         if (id == 2)
         {
@@ -305,7 +305,7 @@ public class GameAdvertMsg : MonoBehaviour
 
         JsonData prop = new JsonData();
         prop["playId"] = PlayerPrefs.GetString("uuid");
-        prop["fire"] = UserMsg.userStage.File;
+        prop["fire"] = UserMsg.userStage.Fire;
         prop["medicine"] = UserMsg.userStage.Medicine;
         prop["shield"] = UserMsg.userStage.Shield;
         prop["accelerate"] = UserMsg.userStage.Accelerate;

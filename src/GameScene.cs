@@ -103,7 +103,7 @@ public class GameScene : MonoBehaviour
         // parsed set and the texts not refreshed.
         HttpTool.Instance.Post(NetTool.Instance.propselect, playData.ToJson(), callback = (JsonData JsCallBack) =>
         {
-            UserMsg.userStage.File= int.Parse(JsCallBack["data"]["fire"].ToString());
+            UserMsg.userStage.Fire= int.Parse(JsCallBack["data"]["fire"].ToString());
             UserMsg.userStage.Medicine = int.Parse(JsCallBack["data"]["medicine"].ToString());
             UserMsg.userStage.Shield = int.Parse(JsCallBack["data"]["shield"].ToString());
             UserMsg.userStage.Accelerate = int.Parse(JsCallBack["data"]["accelerate"].ToString());
@@ -187,7 +187,7 @@ public class GameScene : MonoBehaviour
    /// 更新商店道具的数量
    /// </summary>
     public void ReinfoStageNum() {
-        text_0.text = UserMsg.userStage.File.ToString();
+        text_0.text = UserMsg.userStage.Fire.ToString();
         text_1.text=UserMsg.userStage.Medicine.ToString();
         text_2.text = UserMsg.userStage.Shield.ToString();
         text_3.text = UserMsg.userStage.Accelerate.ToString();
@@ -224,9 +224,9 @@ public class GameScene : MonoBehaviour
     public  void updataStage(int id) {
         switch (id) {
             case 1:
-                if (UserMsg.userStage.File <= 0 || UIManager.firePowerProp >= 1)
+                if (UserMsg.userStage.Fire <= 0 || UIManager.firePowerProp >= 1)
                     return;
-                UserMsg.userStage.File = UserMsg.userStage.File - 1;
+                UserMsg.userStage.Fire = UserMsg.userStage.Fire - 1;
                 PlayerManager.FirePowerProp();
                 break;
             case 2:
@@ -253,7 +253,7 @@ public class GameScene : MonoBehaviour
         // outside 1 to 4 still posts the unchanged counts.
         JsonData playData = new JsonData();
         playData["playId"] = UnityEngine.PlayerPrefs.GetString("uuid");
-        playData["fire"]= UserMsg.userStage.File;
+        playData["fire"]= UserMsg.userStage.Fire;
         playData["medicine"]= UserMsg.userStage.Medicine;
         playData["shield"]= UserMsg.userStage.Shield;
         playData["accelerate"]= UserMsg.userStage.Accelerate;

@@ -64,7 +64,7 @@ public class GmaeOver_V : MonoBehaviour {
         userBagStage userAward = AwardConfig.Instance.GetAwardNum(award.ItemId, award.num);
         LitJson.JsonData js = new LitJson.JsonData();
         js["playId"] = PlayerPrefs.GetString("uuid");
-        js["fire"] = UserMsg.userStage.File += userAward.File;
+        js["fire"] = UserMsg.userStage.Fire += userAward.Fire;
         js["medicine"] = UserMsg.userStage.Medicine += userAward.Medicine;
         js["shield"] = UserMsg.userStage.Shield += userAward.Shield;
         js["accelerate"] = UserMsg.userStage.Accelerate += userAward.Accelerate;
@@ -120,13 +120,13 @@ public class GmaeOver_V : MonoBehaviour {
         Award award = (Award)AwardConfig.Instance.AwardConfig_list[id];
         userBagStage userAward = AwardConfig.Instance.GetAwardNum(award.ItemId, award.num);
         //道具更新
-        UserMsg.userStage.File = UserMsg.userStage.File + userAward.File * 2;
+        UserMsg.userStage.Fire = UserMsg.userStage.Fire + userAward.Fire * 2;
         UserMsg.userStage.Medicine = UserMsg.userStage.Medicine + userAward.Medicine * 2;
         UserMsg.userStage.Shield = UserMsg.userStage.Shield + userAward.Shield * 2;
         UserMsg.userStage.Accelerate = UserMsg.userStage.Accelerate + userAward.Accelerate * 2;
         LitJson.JsonData js = new LitJson.JsonData();
         js["playId"] = PlayerPrefs.GetString("uuid");
-        js["fire"] = UserMsg.userStage.File;
+        js["fire"] = UserMsg.userStage.Fire;
         js["medicine"] = UserMsg.userStage.Medicine;
         js["shield"] = UserMsg.userStage.Shield;
         js["accelerate"] = UserMsg.userStage.Accelerate;

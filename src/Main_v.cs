@@ -34,24 +34,24 @@ public class Main_v : MonoBehaviour
 
     private GameObject video;
 
-    public static Main_v _instacne;
+    public static Main_v _instance;
 
     public static Main_v Instance
     {
         get
         {
-            if (_instacne == null)
+            if (_instance == null)
             {
                 Debug.LogError("Awake error");
             }
 
-            return _instacne;
+            return _instance;
         }
     }
 
     private void Awake()
     {
-        _instacne = this;
+        _instance = this;
     }
 
     // Use this for initialization
@@ -258,7 +258,7 @@ public class Main_v : MonoBehaviour
             UserMsg.users.Armor = string.Concat(JsCallBack["data"]["armor"]);
             UserMsg.users.Speed = string.Concat(JsCallBack["data"]["speed"]);
             UserMsg.users.Hert = string.Concat(JsCallBack["data"]["hert"]);
-            UserMsg.users.Spped_art = string.Concat(JsCallBack["data"]["speedArt"]);
+            UserMsg.users.Speed_art = string.Concat(JsCallBack["data"]["speedArt"]);
             ReUsrerInfo();
             Rekanpack();
         });
@@ -270,7 +270,7 @@ public class Main_v : MonoBehaviour
         json["playId"] = PlayerPrefs.GetString("uuid");
         HttpTool.Instance.Post(NetTool.Instance.propselect, json.ToJson(), callback = (JsonData JsCallBack) =>
         {
-            UserMsg.userStage.File = int.Parse((JsCallBack["data"]["fire"]).ToString());
+            UserMsg.userStage.Fire = int.Parse((JsCallBack["data"]["fire"]).ToString());
             UserMsg.userStage.Medicine = int.Parse((JsCallBack["data"]["medicine"]).ToString());
             UserMsg.userStage.Shield = int.Parse((JsCallBack["data"]["shield"]).ToString());
             UserMsg.userStage.Accelerate = int.Parse((JsCallBack["data"]["accelerate"]).ToString());
@@ -299,7 +299,7 @@ public class Main_v : MonoBehaviour
         UserMsg.users.Hert = hurt;
         json["hert"] = hurt;
 
-        UserMsg.users.Spped_art = weapon != null ? Math.Round(weapon.speed, 2).ToString() : "0";
+        UserMsg.users.Speed_art = weapon != null ? Math.Round(weapon.speed, 2).ToString() : "0";
 
         json["speedArt"] = weapon != null ? Math.Round(weapon.speed, 2) : 0;
 
@@ -327,7 +327,7 @@ public class Main_v : MonoBehaviour
         json["speed"] = UserMsg.users.Speed;
         UserMsg.users.Hert = weapon.hit.ToString();
         json["hert"] = weapon.hit;
-        UserMsg.users.Spped_art = Math.Round(weapon.speed, 2).ToString();
+        UserMsg.users.Speed_art = Math.Round(weapon.speed, 2).ToString();
         json["speedArt"] = Math.Round(weapon.speed, 2);
 
         HttpTool.Instance.Post(NetTool.Instance.updateBaseInfo, json.ToJson(), callback = (JsonData res) =>
@@ -491,7 +491,7 @@ public class Main_v : MonoBehaviour
     {
         money.text = moneyToString(UserMsg.users.Money);
         hert.text = UserMsg.users.Hert;
-        speed_art.text = UserMsg.users.Spped_art;
+        speed_art.text = UserMsg.users.Speed_art;
 
         aromG.sprite = Resources.Load("paota2/" + UserMsg.users.ArmorG, typeof(Sprite)) as
             Sprite;
@@ -569,7 +569,7 @@ public class Main_v : MonoBehaviour
             aromG.sprite = Resources.Load("paota2/" + level, typeof(Sprite)) as Sprite;
             updataArmoG(level);
             hert.text = UserMsg.users.Hert;
-            speed_art.text = UserMsg.users.Spped_art;
+            speed_art.text = UserMsg.users.Speed_art;
             dozaoIcon(UserMsg.userbag.Baginfo.Split(','));
             dorekanpack(UserMsg.userbag.Baginfo.Split(','));
 

@@ -3,24 +3,24 @@ using UnityEngine.UI;
 
 public class Mask_v : MonoBehaviour
 {
-    public static Mask_v _instacne;
+    public static Mask_v _instance;
 
     public static Mask_v Instance
     {
         get
         {
-            if (_instacne == null)
+            if (_instance == null)
             {
                 Debug.LogError("Awake error");
             }
 
-            return _instacne;
+            return _instance;
         }
     }
 
     void Awake()
     {
-        _instacne = gameObject.GetComponent<Mask_v>();
+        _instance = gameObject.GetComponent<Mask_v>();
     }
 
     // Use this for initialization

@@ -47,7 +47,7 @@ public class UserMsg
              UserMsg.users.Armor = string.Concat(JsCallBack["data"]["armor"]);
              UserMsg.users.Speed = string.Concat(JsCallBack["data"]["speed"]);
              UserMsg.users.Hert = string.Concat(JsCallBack["data"]["hert"]);
-             UserMsg.users.Spped_art = string.Concat(JsCallBack["data"]["speedArt"]);
+             UserMsg.users.Speed_art = string.Concat(JsCallBack["data"]["speedArt"]);
 
 
          });

@@ -38,7 +38,7 @@ public class byGrodbutton : MonoBehaviour
     {
         if (id == 1)
         {
-            UserMsg.userStage.File += 1;
+            UserMsg.userStage.Fire += 1;
         }
         if (id == 2)
         {
@@ -55,7 +55,7 @@ public class byGrodbutton : MonoBehaviour
 
         JsonData prop = new JsonData();
         prop["playId"] = PlayerPrefs.GetString("uuid");
-        prop["fire"] = UserMsg.userStage.File;
+        prop["fire"] = UserMsg.userStage.Fire;
         prop["medicine"] = UserMsg.userStage.Medicine;
         prop["shield"] = UserMsg.userStage.Shield;
         prop["accelerate"] = UserMsg.userStage.Accelerate;

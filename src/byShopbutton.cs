@@ -71,7 +71,7 @@ public class byShopbutton : MonoBehaviour
         UserMsg.users.Money = (int.Parse(UserMsg.users.Money) - config.need_money).ToString();
         string tur = string.Join(",", str);
         Main_v.Instance.ReUsrerInfo();
-        updataMoeny();
+        updataMoney();
 
 
         JsonData syspack = new JsonData();
@@ -84,7 +84,7 @@ public class byShopbutton : MonoBehaviour
 
         }); cout = 0; isCanBy = 0;
     }
-    public void updataMoeny()
+    public void updataMoney()
     {
         JsonData money = new JsonData();
         money["id"] = PlayerPrefs.GetString("uuid");

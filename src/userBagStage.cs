@@ -10,18 +10,18 @@ public class userBagStage {
         加速
     }
 
-    private int file;
+    private int fire;
 
-    public int File
+    public int Fire
     {
         get
         {
-            return file;
+            return fire;
         }
 
         set
         {
-            file = value;
+            fire = value;
         }
     }
 

@@ -7,7 +7,7 @@ public class userInfoData  {
     private string speed;
     private string armorG;
     private string hert;
-    private string spped_art;
+    private string speed_art;
 
     public string Money
     {
@@ -114,16 +114,16 @@ public class userInfoData  {
         }
     }
 
-    public string Spped_art
+    public string Speed_art
     {
         get
         {
-            return spped_art;
+            return speed_art;
         }
 
         set
         {
-            spped_art = value;
+            speed_art = value;
         }
     }
 }

@@ -105,7 +105,7 @@ public class BattleTests
         Do("click GmaeOver_V/Button");
         Assert.False(Has("GmaeOver_V"));
         Assert.False(Has("GameScene"));
-        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.File, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
+        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.Fire, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
         Assert.Equal("1", Text("NewGameLevels/chapter/num"));
         Assert.True(Find("NewGameLevels/lu/item1/s").activeSelf);
         Do("click NewGameLevels/back");
@@ -113,7 +113,7 @@ public class BattleTests
         Main_v.Instance.getStageBag();
         Engine.Run(0);
         Assert.Equal("310", UserMsg.users.Money);
-        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.File, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
+        Assert.Equal(new[] { 1, 3, 3, 2 }, new[] { UserMsg.userStage.Fire, UserMsg.userStage.Medicine, UserMsg.userStage.Shield, UserMsg.userStage.Accelerate });
         Do("click Main_v/go", "click NewGameLevels/lu/item1");
         Assert.NotEqual(UIManager.GameState.run, UIManager.gameState);
         Do("send GameScene/item/i0 OnBtnClicked");
@@ -139,7 +139,7 @@ public class BattleTests
         Assert.Equal(5, Find("GmaeOver_V/parent").transform.childCount);
         Assert.Equal("2", Text("GmaeOver_V/parent/1/num"));
         Assert.Equal("310", UserMsg.users.Money);
-        Assert.Equal(2, UserMsg.userStage.File);
+        Assert.Equal(2, UserMsg.userStage.Fire);
     }
 
     [Fact]

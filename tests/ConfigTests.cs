@@ -47,7 +47,7 @@ public class ConfigTests
     public void AwardNumPairsItemsWithCounts()
     {
         userBagStage bag = AwardConfig.Instance.GetAwardNum(new[] { "1", "2", "9", "3", "4", "4" }, new[] { "5", "6", "7", "8", "1", "2" });
-        Assert.Equal(new[] { 5, 6, 8, 2 }, new[] { bag.File, bag.Medicine, bag.Shield, bag.Accelerate });
+        Assert.Equal(new[] { 5, 6, 8, 2 }, new[] { bag.Fire, bag.Medicine, bag.Shield, bag.Accelerate });
     }
 
     [Fact]
