@@ -7,13 +7,11 @@ public class CanvasSet : MonoBehaviour {
         float width = 750;
         float height = 1334;
  
-        float implicitW = 0;
         float implicitH = 0;
  
         //当前实际屏幕
         float screenW = Screen.width;
         float screenH = Screen.height;
-        implicitW = Screen.width;
  
         //理想屏幕
         float rw = width / height;

@@ -56,8 +56,7 @@ public class TankMovementMotor : MovementMotor
 		RaycastHit hit;
 
 		if (isDown && Input.GetMouseButton(0) && Physics.Raycast (Camera.main.ScreenPointToRay (Input.mousePosition), out hit, Mathf.Infinity, LayerMask.GetMask ("Scene"))) {
-			Vector3 dirP;
-			dirP = hit.point;
+			Vector3 dirP = hit.point;
 			dirP.y=transform.position.y;
 
 			// Moves along anchor-to-pointer at 50 units per second; a Speed ratio of 1.5 gives 75.
