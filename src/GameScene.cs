@@ -56,7 +56,6 @@ public class GameScene : MonoBehaviour
     public Text text_3;
     public Transform[] units;
     public UILabel[] unitsLabel;
-    private float unitsPos;
     public UIImageButton[] propButton;
     private AsyncOperation async;
 

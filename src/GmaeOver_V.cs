@@ -8,7 +8,6 @@ public class GmaeOver_V : MonoBehaviour {
     public GameObject item;
     public GameObject parent;
     Action<LitJson.JsonData> callback;
-    private AsyncOperation async;
     private Button dodouble;
     private LitJson.JsonData result;
     // Start is called before the first frame update

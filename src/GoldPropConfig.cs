@@ -72,14 +72,12 @@ public class GoldPropConfig
     /// </summary>
     public PropLevel GetGoldPropByPropAndLevel(int prop_id,int level)
     {
-        PropLevel prop_level=new PropLevel();
         if(gold_prop_list[prop_id]!=null)
         {
-            GoldProp gold_prop=new GoldProp();
-            gold_prop=(GoldProp)gold_prop_list[prop_id];
+            GoldProp gold_prop=(GoldProp)gold_prop_list[prop_id];
             if(gold_prop.prop_levels!=null && gold_prop.prop_levels[level]!=null)
             {
-                return ((PropLevel)gold_prop.prop_levels[level]);
+                return (PropLevel)gold_prop.prop_levels[level];
             }                
         }        
         return null;

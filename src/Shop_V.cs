@@ -15,7 +15,6 @@ public class Shop_V : MonoBehaviour
     public GameObject porint;
     public GameObject item;
     public static Shop_V Instance { get; private set; }
-    private Button button, button2;
 
 
     public GameObject porint2;
