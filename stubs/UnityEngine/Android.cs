@@ -1,14 +1,12 @@
 // Stand-in for Unity's Android bridge, and beside it the game's activity (the ad and sign-in SDK): an ad shown is
 // counted as watched and a sign-in succeeds, each answered as the SDK does, by UnitySendMessage on the next frame.
-using System;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject : IDisposable
+    public class AndroidJavaObject
     {
         public virtual void Call(string methodName, params object[] args) { Debug.Log("AndroidJavaObject.Call " + methodName); }
         public virtual T GetStatic<T>(string fieldName) { return default(T); }
-        public void Dispose() { }
     }
 
     public class AndroidJavaClass : AndroidJavaObject

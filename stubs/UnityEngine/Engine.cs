@@ -58,7 +58,7 @@ namespace UnityEngine
             foreach (var root in roots.ToList()) Object.Destroy(root);
             ProcessDestroys();
             roots.Clear(); invokes.Clear(); routines.Clear(); later.Clear(); frameHooks.Clear();
-            Time.time = Time.unscaledTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+            Time.time = 0; Time.timeScale = 1;
             quitRequested = false;
         }
 
@@ -67,8 +67,6 @@ namespace UnityEngine
             Time.unscaledDeltaTime = FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
-            Time.unscaledTime += FrameTime;
-            Time.frameCount++;
             var actions = later.ToList(); later.Clear();
             foreach (var a in actions) Guard(a);
             var scripts = Behaviours();

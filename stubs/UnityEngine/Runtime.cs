@@ -11,17 +11,14 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message); }
     }
 
     public static class Time
     {
-        public static float time, deltaTime, unscaledTime, unscaledDeltaTime;
+        public static float time, deltaTime, unscaledDeltaTime;
         public static float timeScale = 1;
-        public static float fixedDeltaTime = 0.02f;
-        public static int frameCount;
     }
 
     public enum KeyCode { None, Escape, Return, Space, Backspace }
@@ -56,7 +53,6 @@ namespace UnityEngine
     /// <summary>No scene is loaded, so there is nothing to hit.</summary>
     public static class Physics
     {
-        public static bool Raycast(Ray ray, out RaycastHit hit) { hit = default(RaycastHit); return false; }
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask) { hit = default(RaycastHit); return false; }
     }
 
